@@ -1,0 +1,164 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameOverScreen : GenericScreen 
+{
+	public static int currentObjective = 1;
+	
+	public Button retryButton;
+	public static bool userWon;
+	public Text congText;
+	public Text scoreText;
+	
+	private void Awake()
+	{
+		// update the profile based on the performance
+		if(!userWon)
+		{
+			congText.enabled = false;
+		}
+		else
+		{
+			retryButton.gameObject.SetActive(false);
+			// update the player profile based on this result
+			UpdatePlayerProfile ();
+		}
+		
+		scoreText.text = "Score: " + ScoreManager.score;
+		
+		// display fullscreen ad
+		AdManager.DisplayFullscreenAd();
+	}
+    #region Player Profile functions
+
+	/// <summary>
+	/// Updates the player profile based on what the current objective is.
+	/// </summary>
+	private void UpdatePlayerProfile()
+	{
+		// get the currrent player profile
+		PlayerProfile profile = ProfileManager.GetPlayerProfile();
+		
+		// check if the player has crossed newest objective
+		if(currentObjective == profile.GetCurrentObjective())
+		{
+			// update the achievements
+			switch(currentObjective)
+			{
+			case 1:
+				profile.UpdateAchievement(ProfileManager.LIEUTENANT_KEY, ProfileManager.UPDATED_ON_SERVER);
+				break;
+				
+			case 2:
+				profile.UpdateAchievement(ProfileManager.CAPTAIN_KEY, ProfileManager.UPDATED_ON_SERVER);
+				break;
+				
+			case 3:
+				profile.UpdateAchievement(ProfileManager.MAJOR_KEY, ProfileManager.UPDATED_ON_SERVER);
+				break;
+				
+			case 4:
+				profile.UpdateAchievement(ProfileManager.COLONEL_KEY, ProfileManager.UPDATED_ON_SERVER);
+				break;
+				
+			case 5:
+				profile.UpdateAchievement(ProfileManager.GENERAL_KEY, ProfileManager.UPDATED_ON_SERVER);
+				break;	
+			}
+			
+			// update the objective if needed
+			if(currentObjective != 5)
+			{
+				profile.SetCurrentObjective(currentObjective + 1);
+			}
+		}
+		
+		// update the scores
+		Dictionary<string, int> scores = profile.GetScores();
+		
+		switch(currentObjective)
+		{
+		case 1:
+			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE1HIGHESTSCORE_KEY])
+			{
+				profile.UpdateScore(ProfileManager.OBJECTIVE1HIGHESTSCORE_KEY, ScoreManager.score);
+			}
+			break;
+			
+		case 2:
+			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE2HIGHESTSCORE_KEY])
+			{
+				profile.UpdateScore(ProfileManager.OBJECTIVE2HIGHESTSCORE_KEY, ScoreManager.score);
+			}
+			break;
+			
+		case 3:
+			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE3HIGHESTSCORE_KEY])
+			{
+				profile.UpdateScore(ProfileManager.OBJECTIVE3HIGHESTSCORE_KEY, ScoreManager.score);
+			}
+			break;
+			
+		case 4:
+			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE4HIGHESTSCORE_KEY])
+			{
+				profile.UpdateScore(ProfileManager.OBJECTIVE4HIGHESTSCORE_KEY, ScoreManager.score);
+			}
+			break;
+			
+		case 5:
+			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE5HIGHESTSCORE_KEY])
+			{
+				profile.UpdateScore(ProfileManager.OBJECTIVE5HIGHESTSCORE_KEY, ScoreManager.score);
+			}
+			break;
+		}
+
+		// set the profile and save it
+		ProfileManager.SetPlayerProfile(profile);
+		ProfileManager.SavePlayerProfile();
+	}
+    #endregion
+    #region Triggered by buttons
+
+    /// <summary>
+    /// Continue button pressed.
+    /// </summary>
+    public void ContinuePressed()
+    {
+        VibrateManager.Vibrate ();
+        Application.LoadLevel("MainMenu");
+    }
+
+    /// <summary>
+    /// Retry pressed.
+    /// </summary>
+    public void RetryPressed()
+    {
+        VibrateManager.Vibrate ();
+        switch(currentObjective)
+        {
+            case 1:
+            LevelManager.Load("Objective1");
+            break;
+            
+            case 2:
+            LevelManager.Load("Objective2");
+            break;
+            
+            case 3:
+            LevelManager.Load("Objective3");
+            break;
+            
+            case 4:
+            LevelManager.Load("Objective4");
+            break;
+            
+            case 5:
+            LevelManager.Load("Objective5");
+            break;
+        }
+    }
+    #endregion
+}
