@@ -30,9 +30,13 @@ public class EnemyEntityHealth : MonoBehaviour {
 
 	public float minRequiredDistance;
 	/// <summary>
-	/// Static, so one count is shared by every instance and kept across scene loads.
+	/// Static, so one count is shared by every instance of one battle; reset as they wake.
 	/// </summary>
 	public static int totalNumOfDeadEntities = 0;
+
+	void Awake() {
+		totalNumOfDeadEntities = 0;
+	}
 
 	void Start() {
 		player = GameObject.FindGameObjectWithTag("Player");

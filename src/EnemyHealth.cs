@@ -26,11 +26,13 @@ public class EnemyHealth : MonoBehaviour
 	public int scoreValue = 1000;
 
 	/// <summary>
-	/// Static and shared across scene loads, and counted separately from EnemyEntityHealth's total.
+	/// Static and shared by the enemies of one battle, reset as they wake, and counted separately from
+	/// EnemyEntityHealth's total.
 	/// </summary>
 	public static int totalNumOfDeadEnemies = 0;
 
 	void Awake () {
+		totalNumOfDeadEnemies = 0;
 		nav = GetComponent <NavMeshAgent>();
 		// Health scales with armour. For example, armourStrength 2 gives 200, which takes 200
 		// bullets, 20 shells or 4 missiles.

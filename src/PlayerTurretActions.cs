@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class PlayerTurretActions : TurretActions
@@ -13,6 +14,14 @@ public class PlayerTurretActions : TurretActions
 	bool rightRotate;
 	protected bool unlimitedMissiles;
     
+    private void Start()
+    {
+        // The store sells unlimited missiles only as an add-on to the Challenger.
+        Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile().GetTanks();
+        unlimitedMissiles = tanksMap[ProfileManager.TANK_UNLIMITED_MISSILES] == ProfileManager.ENTITY_AVAILABLE
+            && transform.root.name.StartsWith(ProfileManager.TANK_CHALLENGER_KEY);
+    }
+
     private void Update()
 	{
 		if (leftRotate)
@@ -70,7 +79,7 @@ public class PlayerTurretActions : TurretActions
 	
 	public bool CanDisableMissileButton()
 	{
-		return numOfMissilesUtilized >= maxNumOfMissilesAvailable;
+		return !unlimitedMissiles && numOfMissilesUtilized >= maxNumOfMissilesAvailable;
 	}
     
 	/// <summary>
