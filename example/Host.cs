@@ -162,7 +162,7 @@ public static class Host
 	{
 		switch (c)
 		{
-		case Text text: return text.enabled && text.text != "" ? "\"" + text.text.Replace("\n", "/") + "\"" : null;
+		case Text text: return !text.enabled ? "hidden" : text.text == "" ? "shown" : "\"" + text.text.Replace("\n", "/") + "\"";
 		case Button button: return "button" + (button.interactable ? "" : " greyed") + " " + button.colors.normalColor;
 		case Slider slider: return "bar " + slider.value + "/" + slider.maxValue;
 		case Image: return "picture";

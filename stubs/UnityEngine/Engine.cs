@@ -112,7 +112,8 @@ namespace UnityEngine
 
 		private static (float due, GameObject owner, Action action) Due()
 		{
-			return timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).FirstOrDefault();
+			// The tolerance keeps the frames' rounding from holding back what falls due on a whole second.
+			return timers.Where(t => t.due <= Time.time + 0.0001F).OrderBy(t => t.due).FirstOrDefault();
 		}
 
 		/// <summary>Runs frames for that many seconds: each frame is Step long, times Time.timeScale.</summary>
