@@ -398,6 +398,7 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		SetCombosButtonColor (selectedColor);
 		tanksFrame.gameObject.SetActive (false);
 		combosFrame.gameObject.SetActive (true);
+		renaultPanel.gameObject.SetActive (false);
 		shermanPanel.gameObject.SetActive (false);
 		titanPanel.gameObject.SetActive (false);
 		challengerPanel.gameObject.SetActive (false);

@@ -95,7 +95,12 @@ public class MenuTests : GameTest
 	[Fact]
 	public void StoreTabsShowOnePanelAtATimeAndBackReturns()
 	{
-		Play("load MainMenu", "press UnlockButtonPressed", "press TitanClicked");
+		string[] panels = { "renaultPanel", "shermanPanel", "titanPanel", "challengerPanel", "missilesPanel", "combo1Panel", "combo2Panel", "combo3Panel" };
+		Play("load MainMenu", "press UnlockButtonPressed");
+		Assert.True(Shown("renaultPanel"));
+		Play("press CombosButtonPressed");
+		Assert.Equal(new[] { "missilesPanel" }, panels.Where(Shown));
+		Play("press TanksButtonPressed", "press TitanClicked");
 		Assert.True(Shown("titanPanel"));
 		Assert.False(Shown("renaultPanel") || Shown("combosFrame"));
 		Play("press CombosButtonPressed", "press MegaSaverClicked");
