@@ -52,8 +52,9 @@ public static class Scenes
 
 	private static void Menu<T>() where T : MonoBehaviour
 	{
-		Music(menuTrack);
+		// The screen first, so that its settings are loaded before the music wakes.
 		new GameObject(typeof(T).Name).AddComponent<T>();
+		Music(menuTrack);
 	}
 
 	private static void Showcase()
@@ -175,9 +176,16 @@ public static class Scenes
 
 	private static GameObject Child(GameObject parent, string name)
 	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child;
+		return Attach(new GameObject(name), parent);
+	}
+
+	/// <summary>A part sits on its owner, as in the editor: at its owner's place, facing its way.</summary>
+	private static GameObject Attach(GameObject part, GameObject owner)
+	{
+		part.transform.parent = owner.transform;
+		part.transform.localPosition = Vector3.zero;
+		part.transform.localRotation = Quaternion.identity;
+		return part;
 	}
 
 	/// <summary>Fills each empty public field of the scene's scripts that the editor would wire.</summary>
@@ -205,7 +213,7 @@ public static class Scenes
 		{
 			part.AddComponent<RectTransform>();
 		}
-		part.transform.parent = owner.transform;
+		Attach(part, owner);
 		part.SetActive(!hidden.Contains(name));
 		if (type == typeof(GameObject))
 		{

@@ -196,13 +196,18 @@ public class BattleTests : GameTest
 		NavMeshAgent leopard = Find<NavMeshAgent>("LeopardTank");
 		double aim = Heading(leopard.GetComponentInChildren<EnemyTurretActions>().transform);
 		bool drove = false, posed = false;
+		float? firstRoundFromTank = null;
 		for (int i = 0; i < 600; i++)
 		{
 			Play("wait 0.1");
 			drove |= leopard.hasPath;
 			posed |= !leopard.hasPath;
+			GameObject round = Engine.Objects.FirstOrDefault(o => o.name.StartsWith("LeopardTankEnemy"));
+			firstRoundFromTank ??= round == null ? null : Vector3.Distance(round.transform.position, leopard.transform.position);
 		}
 		Assert.True(drove && posed);
+		// In 0.1 s a round leaves its muzzle by at most launchSpeed x 0.1.
+		Assert.InRange(firstRoundFromTank.Value, 0F, 5.5F);
 		Assert.NotEqual(aim, Heading(leopard.GetComponentInChildren<EnemyTurretActions>().transform));
 		Assert.InRange(Count("LeopardTankEnemyBullet"), 1, 2);
 		Assert.InRange(Count("LeopardTankEnemyShell"), 0, 1);

@@ -202,6 +202,10 @@ public class MenuTests : GameTest
 		Assert.False(music.isPlaying);
 		Play("press PlayButtonPressed");
 		Assert.True(music.isPlaying);
+
+		string data = NewDataPath();
+		File.WriteAllLines(Path.Combine(data, "PlayerPrefs.txt"), new[] { "VOLUME_KEY=0.6", "MUSIC_KEY=0" });
+		Assert.Contains("music: MenuTrack not playing, volume 0.3", Launch(data, "show"));
 	}
 
 	[Fact]
