@@ -174,7 +174,7 @@ public static class Host
 		case EnemyHealth health: return health.GetIsDead() ? "wreck" : "health " + health.currentHealth;
 		case EnemyEntityHealth health: return health.GetIsDead() ? "destroyed" : "health " + health.currentHealth;
 		case PassiveExplodableEntity health: return health.GetIsDead() ? "exploded" : "health " + health.currentHealth;
-		case NavMeshAgent agent: return !agent.enabled ? "AI off" : agent.hasPath ? "driving to " + agent.destination : "standing";
+		case NavMeshAgent agent: return !agent.enabled ? "AI off" : agent.hasPath && !agent.isStopped ? "driving to " + agent.destination : "standing";
 		case TurretActions turret: return (turret.enabled ? "" : "off, ") + Facing(turret.transform);
 		case TankDisplayManager tank: return Facing(tank.transform);
 		case ResizeManager logo: return "scale " + logo.transform.localScale;

@@ -60,6 +60,7 @@ public class EnemyTankActions : MonoBehaviour {
 	
 	private void Move() {
 		currentActionTimer = Random.Range(minMoveActionTimer, maxMoveActionTimer);
+		nav.Resume();
 		
 		int random = Random.Range(0, moveInEnemyDirProbability);
 		if(random == 1) {

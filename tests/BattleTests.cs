@@ -195,17 +195,18 @@ public class BattleTests : GameTest
 		Play("load Objective1");
 		NavMeshAgent leopard = Find<NavMeshAgent>("LeopardTank");
 		double aim = Heading(leopard.GetComponentInChildren<EnemyTurretActions>().transform);
-		bool drove = false, posed = false;
+		bool posed = false, droveAfterPose = false;
 		float? firstRoundFromTank = null;
 		for (int i = 0; i < 600; i++)
 		{
+			Vector3 before = leopard.transform.position;
 			Play("wait 0.1");
-			drove |= leopard.hasPath;
-			posed |= !leopard.hasPath;
+			droveAfterPose |= posed && Vector3.Distance(leopard.transform.position, before) > 0F;
+			posed |= leopard.isStopped;
 			GameObject round = Engine.Objects.FirstOrDefault(o => o.name.StartsWith("LeopardTankEnemy"));
 			firstRoundFromTank ??= round == null ? null : Vector3.Distance(round.transform.position, leopard.transform.position);
 		}
-		Assert.True(drove && posed);
+		Assert.True(droveAfterPose);
 		// In 0.1 s a round leaves its muzzle by at most launchSpeed x 0.1.
 		Assert.InRange(firstRoundFromTank.Value, 0F, 5.5F);
 		Assert.NotEqual(aim, Heading(leopard.GetComponentInChildren<EnemyTurretActions>().transform));
@@ -217,7 +218,7 @@ public class BattleTests : GameTest
 			"hit TigerTank TerminatorTankEnemyMissile", "wait 0.1");
 		int rounds = Engine.Objects.Count(o => o.name.Contains("Enemy"));
 		Play("wait 2.5");
-		Assert.False(leopard.hasPath || Find<NavMeshAgent>("MagnumTank").hasPath);
+		Assert.True(leopard.isStopped && Find<NavMeshAgent>("MagnumTank").isStopped);
 		Assert.Equal(rounds, Engine.Objects.Count(o => o.name.Contains("Enemy")));
 	}
 

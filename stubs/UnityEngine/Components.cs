@@ -53,20 +53,28 @@ namespace UnityEngine
 			return true;
 		}
 
+		public bool isStopped { get; private set; }
+
+		/// <summary>Holds the agent where it is, on its path, until Resume.</summary>
 		public void Stop()
 		{
-			hasPath = false;
+			isStopped = true;
 		}
 
 		public void Stop(bool stopUpdates)
 		{
-			hasPath = false;
+			isStopped = true;
+		}
+
+		public void Resume()
+		{
+			isStopped = false;
 		}
 
 		/// <summary>Faces the destination and drives there at speed; it stands once there.</summary>
 		private void Update()
 		{
-			if (!hasPath)
+			if (!hasPath || isStopped)
 			{
 				return;
 			}
