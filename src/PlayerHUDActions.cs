@@ -10,6 +10,7 @@ public class PlayerHUDActions : MonoBehaviour
 	public Transform yesNoDialog;			// Reference to the yesNoDialog
 	
 	private bool isPaused;					// whether the game is paused
+	private bool pausedByApp;				// whether leaving the app paused the game
 	private PlayerTurretActions playerTurretActions;
     private CameraSwitchManager cameraSwitchManager;
 
@@ -82,9 +83,10 @@ public class PlayerHUDActions : MonoBehaviour
 	{
 		if (pauseStatus)
 		{
+			pausedByApp = !isPaused;
 			PauseButtonPressed();
 		}
-		else
+		else if (pausedByApp)
 		{
 			PlayButtonPressed();
 		}

@@ -22,7 +22,7 @@ public class BattleTests : GameTest
 		Play("press PlayButtonPressed");
 		Assert.Equal(1F, Time.timeScale);
 		Assert.False(Shown("pausedText"));
-		Play("press ExitButtonPressed");
+		Play("press ExitButtonPressed", "pause", "resume");
 		Assert.True(Shown("yesNoDialog"));
 		Assert.Equal(0F, Time.timeScale);
 		Play("press NoButtonClicked");
