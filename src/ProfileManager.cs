@@ -60,8 +60,14 @@ public abstract class ProfileManager
 
         BinaryFormatter bf = new BinaryFormatter();
         FileStream file = File.Create(Application.persistentDataPath + PROFILE_FILENAME);
-        bf.Serialize(file, (playerProfile));
-        file.Close();
+        try
+        {
+            bf.Serialize(file, (playerProfile));
+        }
+        finally
+        {
+            file.Close();
+        }
     }
     
     public static void LoadPlayerProfile()
@@ -70,8 +76,14 @@ public abstract class ProfileManager
         {
             BinaryFormatter bf = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + PROFILE_FILENAME, FileMode.Open);
-            playerProfile = (PlayerProfile) bf.Deserialize(file);
-            file.Close();
+            try
+            {
+                playerProfile = (PlayerProfile) bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
         }
         else
         {
