@@ -36,7 +36,7 @@ public class EnemyHealth : MonoBehaviour
 		nav = GetComponent <NavMeshAgent>();
 		// Health scales with armour. For example, armourStrength 2 gives 200, which takes 200
 		// bullets, 20 shells or 4 missiles.
-		currentHealth = armourStrength * 100f;
+		currentHealth = armourStrength * Constants.GENERIC_STARTING_HEALTH;
 	}
 
 	void Start() {

@@ -28,8 +28,8 @@ public class EnemyTankActions : MonoBehaviour {
 		nav = transform.parent.parent.GetComponent<NavMeshAgent> ();
 		
 		// For example, agility 1 gives speed 8 and angular speed 80.
-		nav.speed = agility * 8f;
-		nav.angularSpeed = agility * 80f;
+		nav.speed = agility * Constants.GENERIC_TANK_MOVEMENT_SPEED;
+		nav.angularSpeed = agility * Constants.GENERIC_TANK_ANGULAR_SPEED;
 
 		Move();
 	}

@@ -25,7 +25,7 @@ public class EnemyTurretActions : TurretActions {
 		playerHealth = p.GetComponent<PlayerHealth>();
 
 		// For example, agility 5 gives a turnSpeed of 1.
-		turnSpeed = agility * 0.2f;
+		turnSpeed = agility * Constants.GENERIC_TURRET_ANGULAR_SPEED;
 
 		Pose();
 	}
