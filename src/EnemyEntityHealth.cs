@@ -133,14 +133,14 @@ public class EnemyEntityHealth : MonoBehaviour {
 			if(close) {
 				bulletHitSound.PlaySound();
 				// Damage and score per round: bullet 1/10, shell 10/100, missile 50/500.
-				CollisionDetected(collision, 1f, 10);
+				CollisionDetected(collision, PlayerTurretActions.BULLET_DAMAGE, PlayerTurretActions.BULLET_SCORE);
 			}
 		}
 		else if(collision.collider.gameObject.name.Contains("PlayerShell")) {
 			bool close = Vector3.Distance(transform.position, player.transform.position) <= minRequiredDistance;
 			if(close) {
 				shellHitSound.PlaySound();
-				CollisionDetected(collision, 10f, 100);
+				CollisionDetected(collision, PlayerTurretActions.SHELL_DAMAGE, PlayerTurretActions.SHELL_SCORE);
 			}
 		}
 		else if(collision.collider.gameObject.name.Contains("PlayerMissile")) {
@@ -148,7 +148,7 @@ public class EnemyEntityHealth : MonoBehaviour {
 
 			if(close) {
 				missileHitSound.PlaySound();
-				CollisionDetected(collision, 50f, 500);
+				CollisionDetected(collision, PlayerTurretActions.MISSILE_DAMAGE, PlayerTurretActions.MISSILE_SCORE);
 			}
 		}
 	}

@@ -138,15 +138,15 @@ public class EnemyHealth : MonoBehaviour
 		
 		if(collision.collider.gameObject.name.Contains("PlayerBullet")) {
 			bulletHitSound.PlaySound();
-			CollisionDetected(collision, 1f, 10);
+			CollisionDetected(collision, PlayerTurretActions.BULLET_DAMAGE, PlayerTurretActions.BULLET_SCORE);
 		}
 		else if(collision.collider.gameObject.name.Contains("PlayerShell")) {
 			shellHitSound.PlaySound();
-			CollisionDetected(collision, 10f, 100);
+			CollisionDetected(collision, PlayerTurretActions.SHELL_DAMAGE, PlayerTurretActions.SHELL_SCORE);
 		}
 		else if(collision.collider.gameObject.name.Contains("PlayerMissile")) {
 			missileHitSound.PlaySound();
-			CollisionDetected(collision, 50f, 500);
+			CollisionDetected(collision, PlayerTurretActions.MISSILE_DAMAGE, PlayerTurretActions.MISSILE_SCORE);
 		}
 		else if(collision.gameObject.name.Contains("Tank")) {
 

@@ -86,17 +86,17 @@ public class PassiveExplodableEntity : MonoBehaviour {
 			// The shared sound source is moved here first so the hit is heard at this object.
 			bulletHitSound.transform.position = transform.position;
 			bulletHitSound.PlaySound();
-			CollisionDetected(collision, 1f, 10);
+			CollisionDetected(collision, PlayerTurretActions.BULLET_DAMAGE, PlayerTurretActions.BULLET_SCORE);
 		}
 		else if(collision.collider.gameObject.name.Contains("PlayerShell")) {
 			shellHitSound.transform.position = transform.position;
 			shellHitSound.PlaySound();
-			CollisionDetected(collision, 10f, 100);
+			CollisionDetected(collision, PlayerTurretActions.SHELL_DAMAGE, PlayerTurretActions.SHELL_SCORE);
 		}
 		else if(collision.collider.gameObject.name.Contains("PlayerMissile")) {
 			missileHitSound.transform.position = transform.position;
 			missileHitSound.PlaySound();
-			CollisionDetected(collision, 50f, 500);
+			CollisionDetected(collision, PlayerTurretActions.MISSILE_DAMAGE, PlayerTurretActions.MISSILE_SCORE);
 		}
 	}
 	
