@@ -69,7 +69,7 @@ public class MainMenuScreen : GenericScreen, OpenIABManager.OpenIABManagerListen
 	public void UnlockButtonPressed()
 	{
 		VibrateManager.Vibrate ();
-		UnlockScreen.comingFromScreen = 1;
+		UnlockScreen.comingFromScreen = UnlockScreen.MAIN_MENU_SCREEN;
 		LevelManager.Load("UnlockMenu");
 	}
 	

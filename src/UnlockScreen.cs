@@ -107,19 +107,19 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		// KeyNotFoundException.
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 		
-		if(tanksMap ["Renault"] == 1) {
+		if(tanksMap ["Renault"] == ProfileManager.ENTITY_AVAILABLE) {
 			numOfTanksUnlocked++;
 		}
 		
-		if(tanksMap ["Sherman"] == 1) {
+		if(tanksMap ["Sherman"] == ProfileManager.ENTITY_AVAILABLE) {
 			numOfTanksUnlocked++;
 		}
 		
-		if(tanksMap ["Titan"] == 1) {
+		if(tanksMap ["Titan"] == ProfileManager.ENTITY_AVAILABLE) {
 			numOfTanksUnlocked++;
 		}
 		
-		if(tanksMap ["Challenger"] == 1) {
+		if(tanksMap ["Challenger"] == ProfileManager.ENTITY_AVAILABLE) {
 			numOfTanksUnlocked++;
 		}
     }
@@ -215,7 +215,7 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 		
-		if (tanksMap ["Renault"] == 1)
+		if (tanksMap ["Renault"] == ProfileManager.ENTITY_AVAILABLE)
 		{			
 			ShowOKDialog("Item Already Owned", "You already own this item. \n Try unlocking a different one.");
 			
@@ -232,7 +232,7 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 		
-		if (tanksMap ["Titan"] == 1)
+		if (tanksMap ["Titan"] == ProfileManager.ENTITY_AVAILABLE)
 		{			
 			ShowOKDialog("Item Already Owned", "You already own this item. \n Try unlocking a different one.");
 		}
@@ -248,7 +248,7 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 		
-		if (tanksMap ["Challenger"] == 1)
+		if (tanksMap ["Challenger"] == ProfileManager.ENTITY_AVAILABLE)
 		{			
 			ShowOKDialog("Item Already Owned", "You already own this item. \n Try unlocking a different one.");
 		}
@@ -264,7 +264,7 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 
-		if (tanksMap ["Sherman"] == 1)
+		if (tanksMap ["Sherman"] == ProfileManager.ENTITY_AVAILABLE)
 		{			
 			ShowOKDialog("Item Already Owned", "You already own this item. \n Try unlocking a different one.");
 		}
@@ -284,14 +284,14 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 		
 		// Missiles can only be added on to Challenger.
-		if (tanksMap ["Challenger"] != 1)
+		if (tanksMap ["Challenger"] != ProfileManager.ENTITY_AVAILABLE)
 		{
 			ShowOKDialog("Challenger tank not owned", "Unlock Challenger tank first and try again.");
 		}
 		else
 		{
 			// Challenger is unlocked
-			if (tanksMap ["UnlimitedMissiles"] == 1)
+			if (tanksMap ["UnlimitedMissiles"] == ProfileManager.ENTITY_AVAILABLE)
 			{
 				ShowOKDialog("Item Already Owned", "You already own this item. \n Try unlocking a different one.");
 			}
@@ -312,7 +312,7 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 
 		// If either Renault or Titan is already unlocked, it means atleast one of the combos is unlocked
-		if (tanksMap ["Renault"] == 1 || tanksMap ["Titan"] == 1)
+		if (tanksMap ["Renault"] == ProfileManager.ENTITY_AVAILABLE || tanksMap ["Titan"] == ProfileManager.ENTITY_AVAILABLE)
 		{			
 			ShowOKDialog("Combo Item Already Owned", "Atleast one of the combo items owned. \n Try unlocking a different one.");
 		}
@@ -329,7 +329,7 @@ public class UnlockScreen : GenericScreen, OpenIABManager.OpenIABManagerListener
 		Dictionary<string, int> tanksMap = ProfileManager.GetPlayerProfile ().GetTanks ();
 		
 		// If either Sherman or Challenger is already unlocked, it means atleast one of the combos is unlocked
-		if (tanksMap ["Sherman"] == 1 || tanksMap ["Challenger"] == 1)
+		if (tanksMap ["Sherman"] == ProfileManager.ENTITY_AVAILABLE || tanksMap ["Challenger"] == ProfileManager.ENTITY_AVAILABLE)
 		{			
 			ShowOKDialog("Combo Item Already Owned", "Atleast one of the combo items owned. \n Try unlocking a different one.");
 		}
