@@ -28,11 +28,11 @@ public class PlayerProfile {
         achievements.Add("GENERAL", 0);
 
         achievementsStatus = new Dictionary<string, int>();
-        achievementsStatus.Add("LIEUTENANT", 0);
-        achievementsStatus.Add("CAPTAIN", 0);
-        achievementsStatus.Add("MAJOR", 0);
-        achievementsStatus.Add("COLONEL", 0);
-        achievementsStatus.Add("GENERAL", 0);
+        achievementsStatus.Add("LIEUTENANT", ProfileManager.NOT_UPDATED_ON_SERVER);
+        achievementsStatus.Add("CAPTAIN", ProfileManager.NOT_UPDATED_ON_SERVER);
+        achievementsStatus.Add("MAJOR", ProfileManager.NOT_UPDATED_ON_SERVER);
+        achievementsStatus.Add("COLONEL", ProfileManager.NOT_UPDATED_ON_SERVER);
+        achievementsStatus.Add("GENERAL", ProfileManager.NOT_UPDATED_ON_SERVER);
 
         scores = new Dictionary<string, int>();
         scores.Add("OBJECTIVE1HIGHESTSCORE", 0);
@@ -42,27 +42,27 @@ public class PlayerProfile {
         scores.Add("OBJECTIVE5HIGHESTSCORE", 0);
 
         scoresStatus = new Dictionary<string, int>();
-        scoresStatus.Add("OBJECTIVE1HIGHESTSCORE", 0);
-        scoresStatus.Add("OBJECTIVE2HIGHESTSCORE", 0);
-        scoresStatus.Add("OBJECTIVE3HIGHESTSCORE", 0);
-        scoresStatus.Add("OBJECTIVE4HIGHESTSCORE", 0);
-        scoresStatus.Add("OBJECTIVE5HIGHESTSCORE", 0);
+        scoresStatus.Add("OBJECTIVE1HIGHESTSCORE", ProfileManager.NOT_UPDATED_ON_SERVER);
+        scoresStatus.Add("OBJECTIVE2HIGHESTSCORE", ProfileManager.NOT_UPDATED_ON_SERVER);
+        scoresStatus.Add("OBJECTIVE3HIGHESTSCORE", ProfileManager.NOT_UPDATED_ON_SERVER);
+        scoresStatus.Add("OBJECTIVE4HIGHESTSCORE", ProfileManager.NOT_UPDATED_ON_SERVER);
+        scoresStatus.Add("OBJECTIVE5HIGHESTSCORE", ProfileManager.NOT_UPDATED_ON_SERVER);
 
         // Three tanks start unlocked; the unlimited-missiles power-up shares this map.
         tanks = new Dictionary<string, int>();
-        tanks.Add("Tiger", 1);
-        tanks.Add("Blazer", 1);
-        tanks.Add("Abram", 1);
-        tanks.Add("Renault", 0);
-        tanks.Add("Sherman", 0);
-        tanks.Add("Titan", 0);
-        tanks.Add("Challenger", 0);
-        tanks.Add("UnlimitedMissiles", 0);
+        tanks.Add("Tiger", ProfileManager.ENTITY_AVAILABLE);
+        tanks.Add("Blazer", ProfileManager.ENTITY_AVAILABLE);
+        tanks.Add("Abram", ProfileManager.ENTITY_AVAILABLE);
+        tanks.Add("Renault", ProfileManager.ENTITY_NOT_AVAILABLE);
+        tanks.Add("Sherman", ProfileManager.ENTITY_NOT_AVAILABLE);
+        tanks.Add("Titan", ProfileManager.ENTITY_NOT_AVAILABLE);
+        tanks.Add("Challenger", ProfileManager.ENTITY_NOT_AVAILABLE);
+        tanks.Add("UnlimitedMissiles", ProfileManager.ENTITY_NOT_AVAILABLE);
 
         firstTimeUse = true;
         showAds = true;
         // Missions are numbered from 1, matching the OBJECTIVE1 to OBJECTIVE5 score keys.
-        currentObjective = 1;
+        currentObjective = ProfileManager.OBJECTIVE1;
         newScoreOrAchievement = false;
 
     }
@@ -73,7 +73,7 @@ public class PlayerProfile {
     /// </summary>
     public void UpdateAchievement(string key, int value){
         achievements[key] = value;
-        achievementsStatus[key] = 0;
+        achievementsStatus[key] = ProfileManager.NOT_UPDATED_ON_SERVER;
         newScoreOrAchievement = true;
     }	
 
@@ -84,7 +84,7 @@ public class PlayerProfile {
     /// </summary>
     public void UpdateScore(string key, int value){
         scores[key] = value;
-        scoresStatus[key] = 0;
+        scoresStatus[key] = ProfileManager.NOT_UPDATED_ON_SERVER;
         newScoreOrAchievement = true;
     }
 
