@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class GameOverScreen : GenericScreen 
 {
-	public static int currentObjective = 1;
+	public static int currentObjective = ProfileManager.OBJECTIVE1;
 	
 	public Button retryButton;
 	public static bool userWon;
@@ -46,29 +46,29 @@ public class GameOverScreen : GenericScreen
 			// update the achievements
 			switch(currentObjective)
 			{
-			case 1:
+			case ProfileManager.OBJECTIVE1:
 				profile.UpdateAchievement(ProfileManager.LIEUTENANT_KEY, ProfileManager.UPDATED_ON_SERVER);
 				break;
 				
-			case 2:
+			case ProfileManager.OBJECTIVE2:
 				profile.UpdateAchievement(ProfileManager.CAPTAIN_KEY, ProfileManager.UPDATED_ON_SERVER);
 				break;
 				
-			case 3:
+			case ProfileManager.OBJECTIVE3:
 				profile.UpdateAchievement(ProfileManager.MAJOR_KEY, ProfileManager.UPDATED_ON_SERVER);
 				break;
 				
-			case 4:
+			case ProfileManager.OBJECTIVE4:
 				profile.UpdateAchievement(ProfileManager.COLONEL_KEY, ProfileManager.UPDATED_ON_SERVER);
 				break;
 				
-			case 5:
+			case ProfileManager.OBJECTIVE5:
 				profile.UpdateAchievement(ProfileManager.GENERAL_KEY, ProfileManager.UPDATED_ON_SERVER);
 				break;	
 			}
 			
 			// update the objective if needed
-			if(currentObjective != 5)
+			if(currentObjective != ProfileManager.OBJECTIVE5)
 			{
 				profile.SetCurrentObjective(currentObjective + 1);
 			}
@@ -79,35 +79,35 @@ public class GameOverScreen : GenericScreen
 		
 		switch(currentObjective)
 		{
-		case 1:
+		case ProfileManager.OBJECTIVE1:
 			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE1HIGHESTSCORE_KEY])
 			{
 				profile.UpdateScore(ProfileManager.OBJECTIVE1HIGHESTSCORE_KEY, ScoreManager.score);
 			}
 			break;
 			
-		case 2:
+		case ProfileManager.OBJECTIVE2:
 			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE2HIGHESTSCORE_KEY])
 			{
 				profile.UpdateScore(ProfileManager.OBJECTIVE2HIGHESTSCORE_KEY, ScoreManager.score);
 			}
 			break;
 			
-		case 3:
+		case ProfileManager.OBJECTIVE3:
 			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE3HIGHESTSCORE_KEY])
 			{
 				profile.UpdateScore(ProfileManager.OBJECTIVE3HIGHESTSCORE_KEY, ScoreManager.score);
 			}
 			break;
 			
-		case 4:
+		case ProfileManager.OBJECTIVE4:
 			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE4HIGHESTSCORE_KEY])
 			{
 				profile.UpdateScore(ProfileManager.OBJECTIVE4HIGHESTSCORE_KEY, ScoreManager.score);
 			}
 			break;
 			
-		case 5:
+		case ProfileManager.OBJECTIVE5:
 			if(ScoreManager.score > scores[ProfileManager.OBJECTIVE5HIGHESTSCORE_KEY])
 			{
 				profile.UpdateScore(ProfileManager.OBJECTIVE5HIGHESTSCORE_KEY, ScoreManager.score);
@@ -139,23 +139,23 @@ public class GameOverScreen : GenericScreen
         VibrateManager.Vibrate ();
         switch(currentObjective)
         {
-            case 1:
+            case ProfileManager.OBJECTIVE1:
             LevelManager.Load("Objective1");
             break;
             
-            case 2:
+            case ProfileManager.OBJECTIVE2:
             LevelManager.Load("Objective2");
             break;
             
-            case 3:
+            case ProfileManager.OBJECTIVE3:
             LevelManager.Load("Objective3");
             break;
             
-            case 4:
+            case ProfileManager.OBJECTIVE4:
             LevelManager.Load("Objective4");
             break;
             
-            case 5:
+            case ProfileManager.OBJECTIVE5:
             LevelManager.Load("Objective5");
             break;
         }
