@@ -63,11 +63,11 @@ public class EnemyTurretActions : TurretActions {
 					
 					Quaternion quatRotation = Quaternion.LookRotation(lookRotation);
 					
-					float slerpValue = turnSpeed * Time.deltaTime;
+					float lerpValue = turnSpeed * Time.deltaTime;
 					
 					// Each frame the turret moves turnSpeed*deltaTime of the remaining angle. For
 					// example, 1 * 0.02 is 2%, so the turn eases in toward the player.
-					transform.rotation = Quaternion.Lerp(transform.rotation, quatRotation, slerpValue);
+					transform.rotation = Quaternion.Lerp(transform.rotation, quatRotation, lerpValue);
 				}
 			}
 		}

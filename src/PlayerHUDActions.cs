@@ -18,9 +18,9 @@ public class PlayerHUDActions : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag ("Player");
-		playerTurretActions = gameObject.GetComponentInChildren<PlayerTurretActions> ();
-		cameraSwitchManager = gameObject.GetComponentInChildren<CameraSwitchManager> ();
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
+		playerTurretActions = player.GetComponentInChildren<PlayerTurretActions> ();
+		cameraSwitchManager = player.GetComponentInChildren<CameraSwitchManager> ();
 	}
 
 	public void PauseButtonPressed()
