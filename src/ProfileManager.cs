@@ -62,7 +62,7 @@ public abstract class ProfileManager
         FileStream file = File.Create(Application.persistentDataPath + PROFILE_FILENAME);
         try
         {
-            bf.Serialize(file, (playerProfile));
+            bf.Serialize(file, playerProfile);
         }
         finally
         {
