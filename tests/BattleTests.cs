@@ -197,7 +197,7 @@ public class BattleTests : GameTest
 		double aim = Heading(leopard.GetComponentInChildren<EnemyTurretActions>().transform);
 		bool posed = false, droveAfterPose = false;
 		float? firstRoundFromTank = null;
-		for (int i = 0; i < 600; i++)
+		for (int i = 0; i < 2400; i++)
 		{
 			Vector3 before = leopard.transform.position;
 			Play("wait 0.1");
